@@ -2,6 +2,13 @@ using PlayFab;
 using System.Collections.Generic;
 using UnityEngine;
 
+public delegate void PlayFabLoginCallback(string playFabId, string userName, string displayName);
+public delegate void PlayFabErrorCallback(string message);
+public delegate void PlayFabNameCallback(string displayName);
+public delegate void PlayFabStatCallback(Dictionary<string, int> stats);
+public delegate void PlayFabStatUpdateCallback(Dictionary<string, int> stats);
+public delegate void PlayFabLeaderboardCallback(List<PlayFab.ClientModels.PlayerLeaderboardEntry> leaders);
+
 /// <summary>
 /// Wraps PlayFab client calls and keeps the identity of the last successful login or registration
 /// in the public fields.

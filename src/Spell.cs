@@ -84,7 +84,7 @@ public abstract class Spell : MonoBehaviour {
     public void BlurTargets()
     {
         // Only the target set that matches the pointer type is blurred.
-        if (pointer.type == SpellPointer.PointerType.Player)
+        if (pointer.type == SpellPointer.TriggerType.Player)
         {
             SpellCaster.GetInstance().BlurPlayerTargets();
         }

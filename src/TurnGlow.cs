@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public delegate void OnGlowComplete();
+
 public class TurnGlow : MonoBehaviour {
 
     public ParticleSystem particles;
