@@ -191,7 +191,6 @@ public static class Scene {
 			p.ai = p.gameObject.AddComponent<PlayerAI>( );
 			p.ai.names = new List<string> { "Grok", "Zara", "Morg", "Pip" };
 			SpellTarget target = Target( p.transform );
-			target.gameObject.AddComponent<Collider2D>( );
 			target.player = p;
 			targets.Add( target );
 			table.players.Add( p );
@@ -289,6 +288,7 @@ public static class Scene {
 	static SpellTarget Target(Transform parent) {
 		GameObject go = Make( "SpellTarget", parent );
 		go.AddComponent<CanvasGroup>( );
+		go.AddComponent<Collider2D>( );
 		Image( "Ring", go.transform, "Spells/Target" );
 		return go.AddComponent<SpellTarget>( );
 	}
