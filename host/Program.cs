@@ -153,7 +153,7 @@ public static class Program {
 		Text text = t.GetComponent<Text>( );
 		InputField input = t.GetComponent<InputField>( );
 		RawImage img = t.GetComponent<RawImage>( );
-		if( text != null && text.text != "" ) {
+		if( text != null && !string.IsNullOrEmpty( text.text ) ) {
 			sb.Append( path + ": \"" + text.text.Replace( "\n", " " ) + "\"" + Tint( text.color ) + "\n" );
 		}
 		if( input != null ) {

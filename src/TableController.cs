@@ -65,6 +65,7 @@ public class TableController: MonoBehaviour
 				ShowNextMonster();
 				
 
+				turn = 0;
 				mainPlayer.isTurnOn = true;
 				abort = false;
 				
