@@ -113,7 +113,7 @@ public class RuleTests {
 		Play.Pick( Play.Card( ) );
 		Play.Do( "send Popup/Equip EquipCard" );
 		Play.Until( ( ) => Play.Table.turn == 1, 5 );
-		Play.Do( "send Game QuitTable", "wait 8" );
+		Play.Do( "send Game QuitTable", "wait 14" );
 		Assert.Equal( 1, Play.Table.turn );
 		Play.Table.dropTable = new TextAsset( "type;name;power;dropRate\nSword;Hero Blade;50;16" );
 		Play.Do( "send Game ShowGameScreen", "wait 1.5" );
