@@ -155,4 +155,29 @@ public class RuleTests {
 		PlayerController.GetInstance( ).SetCharacterName( "" );
 		Assert.Equal( "bob", PlayFabManager.GetInstance( ).displayName );
 	}
+
+	[Fact]
+	public void TweenEndsRunTheirCallbacksAndAFocusPulsesUntilBlurred() {
+		Play.NewGame( );
+		LineDrawer lines = LineDrawer.GetInstance( );
+		lines.DrawLine( "a", Vector3.zero, new Vector3( 3, 4, 0 ) );
+		lines.DrawLine( "b", Vector3.zero, new Vector3( 1, 0, 0 ) );
+		Assert.Equal( 53.13f, GameObject.Find( "Lines/a" ).transform.localEulerAngles.z, 2 );
+		lines.UndrawLine( "b" );
+		Assert.False( lines.LineExists( "b" ) );
+		Play.Do( "wait 1.6" );
+		Assert.Null( GameObject.Find( "Lines/b" ) );
+		lines.FadeOut( true );
+		Play.Do( "wait 0.6" );
+		Assert.False( lines.LineExists( "a" ) );
+		Assert.Equal( 1f, lines.GetComponent<CanvasGroup>( ).alpha );
+		SpellTarget target = SpellCaster.GetInstance( ).playerTargets[0];
+		target.FocusTarget( );
+		Play.Do( "wait 5.5" );
+		Assert.Equal( 0.8f, target.transform.localScale.x, 1 );
+		target.BlurTarget( );
+		float scale = target.transform.localScale.x;
+		Play.Do( "wait 0.5" );
+		Assert.Equal( scale, target.transform.localScale.x );
+	}
 }
