@@ -40,14 +40,8 @@ namespace UnityEngine {
 		/// <summary>
 		/// The object and its children leave the world at the end of the frame.
 		/// </summary>
-		public static void Destroy(Object o) {
-			GameObject go = o as GameObject;
-			if( go == null && o is Component ) {
-				go = ( (Component)o ).gameObject;
-			}
-			if( go != null ) {
-				World.destroyQueue.Add( go );
-			}
+		public static void Destroy(GameObject go) {
+			World.destroyQueue.Add( go );
 		}
 
 		/// <summary>
