@@ -136,7 +136,7 @@ public static class Program {
 	/// </summary>
 	public static string Look() {
 		StringBuilder sb = new StringBuilder( );
-		foreach( GameObject go in World.Objects ) {
+		foreach( GameObject go in World.objects ) {
 			if( go.transform.parent == null && !go.InPrefab( ) ) {
 				Look( go.transform, "", sb );
 			}

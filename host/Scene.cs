@@ -120,7 +120,6 @@ public static class Scene {
 		LevelBar bar = Make( "LevelBar", t ).AddComponent<LevelBar>( );
 		bar.bar = Image( "Bar", bar.transform, "LevelBar" );
 		bar.level = Label( "Level", bar.transform, "Level 1" );
-		bar.playerLevel = 1;
 		bar.colorNormal = Color.white;
 		bar.colorHighlight = highlight;
 		Label( "TapToPlay", t, "Tap to play" ).gameObject.AddComponent<DeviceVisible>( ).isMobileVisible = true;
@@ -156,7 +155,6 @@ public static class Scene {
 		theme.background = Tex( "Themes/Dungeon" );
 		theme.cardFront = Tex( "Themes/CardFront" );
 		theme.cardBack = Tex( "Themes/CardBack" );
-		theme.baseColor = Color.white;
 		theme.textColor = Color.white;
 		table.themes = new List<TableTheme> { theme };
 

@@ -239,7 +239,7 @@ public class GoTween : AbstractGoTween {
 	}
 
 	internal override bool Step(float dt) {
-		if( this.dead || this.target == null || ( this.target is UnityEngine.Object o && o == null ) ) {
+		if( this.dead ) {
 			return false;
 		}
 		this.time += dt;

@@ -6,8 +6,8 @@ namespace MailList {
 
 	public class MailListServer {
 
-		/// <summary>Subscribed addresses and their fields; the name given on subscribing is under "USERNAME".</summary>
-		public static Dictionary<string, Dictionary<string, string>> Subscribers = new Dictionary<string, Dictionary<string, string>>();
+		// Subscribed addresses and their fields; the name given on subscribing is under "USERNAME".
+		static Dictionary<string, Dictionary<string, string>> Subscribers;
 
 		/// <summary>Registers the server for both hosts, starting with no subscribers.</summary>
 		public static void Register() {

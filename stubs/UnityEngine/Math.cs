@@ -11,10 +11,6 @@ namespace UnityEngine {
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString() {
-			return "(" + this.x + ", " + this.y + ")";
-		}
 	}
 
 	public struct Vector3 {

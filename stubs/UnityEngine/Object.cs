@@ -45,14 +45,11 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Clones the object with its children and components. Fields are copied, and references to
+		/// Clones the game object with its children and components. Fields are copied, and references to
 		/// objects inside the original point at their clones. The clone is an active root.
 		/// </summary>
 		public static T Instantiate<T>(T original) where T : Object {
-			GameObject go = original as GameObject;
-			if( go == null ) {
-				go = ( (Component)(Object)original ).gameObject;
-			}
+			GameObject go = (GameObject)(Object)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>( );
 			GameObject clone = go.CloneTree( map );
 			clone.SetActive( true );

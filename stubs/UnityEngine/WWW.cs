@@ -22,7 +22,6 @@ namespace UnityEngine {
 		private static Dictionary<string, WebServer> servers = new Dictionary<string, WebServer>( );
 
 		public string error;
-		public bool isDone = true;
 
 		public static void Register(string host, WebServer server) {
 			servers[host] = server;

@@ -66,10 +66,6 @@ namespace UnityEngine {
 
 		public static bool quit;
 
-		public static IEnumerable<GameObject> Objects {
-			get { return objects; }
-		}
-
 		/// <summary>
 		/// Empties the world and sets the clock back to 0.
 		/// </summary>
