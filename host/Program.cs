@@ -70,7 +70,8 @@ public static class Program {
 	/// <summary>
 	/// Calls the method on the first component of the object, or else of its parents, that has it,
 	/// as a button calls its screen's handler. An object under a CanvasGroup that takes no input
-	/// gets no event.
+	/// gets no event. Sent to an InputField with no argument, a method's string parameter gets the
+	/// field's text, as the field's end-edit event hands it on.
 	/// </summary>
 	static void Send(GameObject go, string path, string[] rest) {
 		if( rest.Length == 0 ) {
@@ -79,6 +80,7 @@ public static class Program {
 		}
 		string name = rest[0];
 		string[] args = rest[1..];
+		InputField field = go.GetComponent<InputField>( );
 		for( Transform t = go.transform; t != null; t = t.parent ) {
 			CanvasGroup g = t.GetComponent<CanvasGroup>( );
 			if( g != null && ( !g.interactable || !g.blocksRaycasts ) ) {
@@ -89,6 +91,14 @@ public static class Program {
 		for( Transform t = go.transform; t != null; t = t.parent ) {
 			foreach( Component c in t.gameObject.components ) {
 				MethodInfo m = Method( c.GetType( ), name, args.Length );
+				if( m == null && args.Length == 0 && field != null ) {
+					m = Method( c.GetType( ), name, 1 );
+					if( m != null && m.GetParameters( )[0].ParameterType == typeof( string ) ) {
+						args = new string[] { field.text };
+					} else {
+						m = null;
+					}
+				}
 				if( m != null ) {
 					ParameterInfo[] ps = m.GetParameters( );
 					object[] values = new object[ps.Length];

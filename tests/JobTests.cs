@@ -64,11 +64,14 @@ public class JobTests {
 		Play.Start( );
 		Play.Register( "bob" );
 		Play.Do( "send Carousel Next", "send PlayerScreen ShowCharacterSelection", "wait 1" );
-		Play.Do( "type CharacterName Hero", "send CharacterName SetCharacterName Hero", "wait 1.5" );
+		Play.Do( "type CharacterName Hero", "send CharacterName SetCharacterName", "wait 1.5" );
 		string look = Play.Look( );
 		Assert.Contains( "PlayerScreen/Name: \"Hero\"", look );
 		Assert.Contains( "Carousel/Item0", look );
 		Assert.DoesNotContain( "Carousel/Item1", look );
+		Assert.Equal( "Hero", PlayFabManager.GetInstance( ).displayName );
+		Assert.Equal( "", Play.Do( "type CharacterName", "send CharacterName SetCharacterName", "wait 1" ) );
+		Assert.Contains( "PlayerScreen/Name: \"Hero\"", Play.Look( ) );
 		Assert.Equal( "Hero", PlayFabManager.GetInstance( ).displayName );
 	}
 

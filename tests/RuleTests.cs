@@ -152,8 +152,6 @@ public class RuleTests {
 		Assert.DoesNotContain( "PlayerScreen", Play.Look( ) );
 		Play.Do( "type RegisterForm/Username bob", "send RegisterForm Register" );
 		Assert.Contains( "PlayerScreen/Name: \"bob\"", Play.Do( "wait 1", "look" ) );
-		PlayerController.GetInstance( ).SetCharacterName( "" );
-		Assert.Equal( "bob", PlayFabManager.GetInstance( ).displayName );
 	}
 
 	[Fact]
