@@ -40,10 +40,13 @@ public class GameController : MonoBehaviour
 				return instance;
 		}
 
-		void Start ()
+		void Awake ()
 		{
 				instance = this;
+		}
 
+		void Start ()
+		{
 				// The title screen waits half a second so that other controllers have had time to
 				// set their instances in their own Start.
 				StartCoroutine ("DelayedStart");

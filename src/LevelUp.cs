@@ -47,13 +47,14 @@ public class LevelUp : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// levels[i] holds the wins needed for level i. At the top level end stays 0, which can
-		/// give a negative or out-of-range value.
+		/// levels[i] holds the wins needed for level i. At the top level the bar is full.
 		/// </summary>
 		public float GetLevelProgress(){
 				int end = 0;
 				if(level+1 < levels.Count){
 						end = levels[level+1];
+				}else{
+						return 1f;
 				}
 				
 				int start = levels[level];

@@ -7,7 +7,7 @@ public class MailChimpManager : MonoBehaviour
 
 		private static MailChimpManager instance;
 
-		private string apiEndpoint = "http://www.game-site.example/services/mailchimp.php";
+		private string apiEndpoint = "https://www.game-site.example/services/mailchimp.php";
 
 		public MailChimpManager() {}
 		

@@ -77,6 +77,8 @@ public class Player : MonoBehaviour
         }
         poison = 0;
         if (poisonParticle != null) poisonParticle.Stop();
+        freeze = 0;
+        if (freezeParticle != null) freezeParticle.Stop();
         SetPower(0);
     }
 

@@ -141,7 +141,7 @@ public class TableCard : MonoBehaviour {
     /// </summary>
     public void Reset() {
         this.type = string.Empty;
-        this.name = string.Empty;
+        this.title = string.Empty;
         this.power = 0;
         this.isDone = false;
         this.isMine = false;

@@ -103,22 +103,25 @@ public class TableController: MonoBehaviour
 						}
 						
 						// Skipping recurses. A player who is poisoned or frozen loses the turn,
-						// and the counter drops by one for each turn skipped. After a recursive
-						// call returns, the checks below run again for the same turn.
+						// and the counter drops by one for each turn skipped. The recursive call
+						// finishes the turn change, so this call returns after it.
 						if(players[turn].isGameOver){
 								NextTurn();
+								return;
 						}
 						
 						if (players[turn].poison > 0)
 						{
 								players[turn].PoisonPlayer(players[turn].poison - 1);
 								NextTurn();
+								return;
 						}
 
 						if (players[turn].freeze > 0)
 						{
 								players[turn].FreezePlayer(players[turn].freeze - 1);
 								NextTurn();
+								return;
 						}
 						
 						// Check for last player remaining
@@ -126,9 +129,8 @@ public class TableController: MonoBehaviour
 								mainPlayer.power = 0;
 								GameOver(1.5f);
 						}
-						
 						// Check if no more cards
-						if(grid.IsAllCardsTurned()){
+						else if(grid.IsAllCardsTurned()){
 								mainPlayer.power = 0;
 								GameOver(1.5f);
 						}

@@ -17,6 +17,17 @@ public class JobTests {
 		Assert.Contains( "TitleScreen/Version: \"Beta 1.2\"", look );
 		Assert.Contains( "TitleScreen/LoginForm/Username: []", look );
 		Assert.DoesNotContain( "RegisterForm", look );
+
+		// Analytics reads the game's version in its Start, whichever of the two starts first.
+		World.Reset( );
+		AnalyticsController analytics = new GameObject( "Analytics" ).AddComponent<AnalyticsController>( );
+		analytics.ga = analytics.gameObject.AddComponent<GoogleAnalyticsV4>( );
+		analytics.isEnabled = true;
+		GameController game = new GameObject( "Game" ).AddComponent<GameController>( );
+		game.buildVersion = 2.5f;
+		game.version = new GameObject( "Version" ).AddComponent<Text>( );
+		World.Frame( 0.1f );
+		Assert.Equal( game.buildVersion.ToString( ), analytics.ga.bundleVersion );
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -97,8 +98,9 @@ public class RuleTests {
 		Play.Table.players[1].isGameOver = true;
 		Play.Table.players[2].isGameOver = true;
 		Play.Table.NextTurn( );
-		Play.Do( "wait 2" );
+		string output = Play.Do( "wait 2" );
 		Assert.Contains( "Oops!", GameOverController.GetInstance( ).description.text );
+		Assert.Single( Regex.Matches( output, "/GameOver/Lost" ) );
 
 		Play.Do( "wait 4", "send Game ShowGameScreen", "wait 1.5", "send Game QuitTable" );
 		Play.Table.NextTurn( );
@@ -136,6 +138,9 @@ public class RuleTests {
 		output = Play.Do( "send LevelUp SetWins 5", "wait 1" );
 		Assert.DoesNotContain( "LEVEL", output );
 		Assert.Equal( 2f / 3f, levelUp.playerProgressBar.fill.localScale.x, 3 );
+		Play.Do( "send LevelUp SetWins 12", "wait 3" );
+		Assert.Equal( 4, levelUp.level );
+		Assert.Equal( 1f, levelUp.playerProgressBar.fill.localScale.x, 3 );
 	}
 
 	[Fact]

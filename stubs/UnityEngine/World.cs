@@ -7,6 +7,7 @@ using System.Reflection;
 namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
+		internal bool awoken;
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
@@ -130,7 +131,7 @@ namespace UnityEngine {
 			MethodInfo[] m;
 			Type t = b.GetType( );
 			if( !methods.TryGetValue( t, out m ) ) {
-				m = new MethodInfo[] { Find( t, "Start" ), Find( t, "Update" ) };
+				m = new MethodInfo[] { Find( t, "Start" ), Find( t, "Update" ), Find( t, "Awake" ) };
 				methods[t] = m;
 			}
 			if( m[which] != null ) {
@@ -153,14 +154,21 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: the clock advances, components that have not started get Start, every
-		/// running component gets Update, waiting coroutines resume, and destroyed objects leave.
+		/// One frame: the clock advances, components that have not started get Awake, then all of
+		/// them Start, every running component gets Update, waiting coroutines resume, and
+		/// destroyed objects leave.
 		/// </summary>
 		public static void Frame(float dt) {
 			Time.deltaTime = dt;
 			Time.time += dt;
 			frame++;
 			MonoBehaviour[] current = behaviours.ToArray( );
+			foreach( MonoBehaviour b in current ) {
+				if( !b.awoken && Runs( b ) ) {
+					b.awoken = true;
+					Call( b, 2 );
+				}
+			}
 			foreach( MonoBehaviour b in current ) {
 				if( !b.started && Runs( b ) ) {
 					b.started = true;
